@@ -40,6 +40,21 @@ namespace System.Web.Mvc {
 
 namespace System.Web.Mvc
 {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("T4MVC", "2.0")]
+    public class ModelUnbinders
+    {
+        private readonly System.Collections.Generic.Dictionary<Type, IModelUnbinder> _unbinders = new System.Collections.Generic.Dictionary<Type, IModelUnbinder>();
+
+        public IModelUnbinder FindUnbinderFor(Type type)
+        {
+            IModelUnbinder unbinder;
+            return _unbinders.TryGetValue(type, out unbinder) ? unbinder : null;
+        }
+    }
+}
+
+namespace System.Web.Mvc
+{
     public class ModelUnbinderHelpers
     {
         private static readonly ModelUnbinders _modelUnbinders;
@@ -66,6 +81,132 @@ namespace System.Web.Mvc
             _modelUnbinders = new ModelUnbinders();
             DefaultModelUnbinder = new DefaultModelUnbinder();
         }
+    }
+}
+namespace T4MVC
+{
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public class Dummy
+    {
+        private Dummy() { }
+        public static Dummy Instance = new Dummy();
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+public static class T4Extensions
+{
+    public static System.Web.Mvc.MvcHtmlString ActionLink(this System.Web.Mvc.HtmlHelper htmlHelper, string linkText, System.Web.Mvc.ActionResult result)
+    {
+        return System.Web.Mvc.Html.LinkExtensions.RouteLink(htmlHelper, linkText, result.GetT4MVCResult().RouteValueDictionary);
+    }
+
+    public static IT4MVCActionResult GetT4MVCResult(this System.Web.Mvc.ActionResult result)
+    {
+        var t4MVCResult = result as IT4MVCActionResult;
+        if (t4MVCResult == null)
+        {
+            throw new System.InvalidOperationException("T4MVC was called incorrectly: the result is not a T4MVC action result.");
+        }
+        return t4MVCResult;
+    }
+
+    public static void InitMVCT4Result(this IT4MVCActionResult result, string area, string controller, string action, string protocol = null)
+    {
+        result.Controller = controller;
+        result.Action = action;
+        result.Protocol = protocol;
+        result.RouteValueDictionary = new System.Web.Routing.RouteValueDictionary();
+        result.RouteValueDictionary.Add("Area", area ?? "");
+        result.RouteValueDictionary.Add("Controller", controller);
+        result.RouteValueDictionary.Add("Action", action);
+    }
+
+    public static System.Web.Routing.RouteValueDictionary AddRouteValues(this System.Web.Routing.RouteValueDictionary routeValues, string name, object value)
+    {
+        System.Web.Mvc.ModelUnbinderHelpers.AddRouteValues(routeValues, name, value);
+        return routeValues;
+    }
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+public class T4MVC_ActionResult : System.Web.Mvc.ActionResult, IT4MVCActionResult
+{
+    public T4MVC_ActionResult(string area, string controller, string action, string protocol = null)
+    {
+        this.InitMVCT4Result(area, controller, action, protocol);
+    }
+
+    public override void ExecuteResult(System.Web.Mvc.ControllerContext context) { }
+
+    public string Controller { get; set; }
+    public string Action { get; set; }
+    public string Protocol { get; set; }
+    public System.Web.Routing.RouteValueDictionary RouteValueDictionary { get; set; }
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+public class T4MVC_JsonResult : System.Web.Mvc.JsonResult, IT4MVCActionResult
+{
+    public T4MVC_JsonResult(string area, string controller, string action, string protocol = null)
+    {
+        this.InitMVCT4Result(area, controller, action, protocol);
+    }
+
+    public string Controller { get; set; }
+    public string Action { get; set; }
+    public string Protocol { get; set; }
+    public System.Web.Routing.RouteValueDictionary RouteValueDictionary { get; set; }
+}
+
+[System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+public class T4MVC_PartialViewResult : System.Web.Mvc.PartialViewResult, IT4MVCActionResult
+{
+    public T4MVC_PartialViewResult(string area, string controller, string action, string protocol = null)
+    {
+        this.InitMVCT4Result(area, controller, action, protocol);
+    }
+
+    public string Controller { get; set; }
+    public string Action { get; set; }
+    public string Protocol { get; set; }
+    public System.Web.Routing.RouteValueDictionary RouteValueDictionary { get; set; }
+}
+
+namespace Links
+{
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public static class Scripts
+    {
+        public static readonly string jquery_1_7_2_js = "~/Scripts/jquery-1.7.2.js";
+        public static readonly string jquery_timepicker_min_js = "~/Scripts/jquery.timepicker.min.js";
+        public static readonly string jquery_ui_1_8_20_js = "~/Scripts/jquery-ui-1.8.20.js";
+        public static readonly string modernizr_2_5_3_js = "~/Scripts/modernizr-2.5.3.js";
+        public static readonly string numeral_min_js = "~/Scripts/numeral.min.js";
+        public static readonly string underscore_js = "~/Scripts/underscore.js";
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+    public static class Content
+    {
+        [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+        public static class bootstrap
+        {
+            public static readonly string bootstrap_css = "~/Content/bootstrap/bootstrap.css";
+        }
+
+        [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+        public static class themes
+        {
+            [System.CodeDom.Compiler.GeneratedCode("T4MVC", "2.0"), System.Diagnostics.DebuggerNonUserCode]
+            public static class ralvivik
+            {
+                public static readonly string jquery_ui_css = "~/Content/themes/ralvivik/jquery-ui.css";
+            }
+        }
+
+        public static readonly string jquery_timepicker_css = "~/Content/jquery.timepicker.css";
+        public static readonly string site_css = "~/Content/site.css";
     }
 }
 #pragma warning restore 1591

@@ -205,7 +205,7 @@ namespace VelriNo.Web.Utils
           if (searchColumn.StartsWith(FIELD_COLUMN_PREFIX))
             searchColumn = searchColumn.Substring(FIELD_COLUMN_PREFIX.Length);
               string query = String.Format("SELECT {0} FROM Documents as d {1} {2} {3} ORDER BY {4} {5} LIMIT @Limit OFFSET @Offset", columns, keywordsList, joinFulltextPart, whereClause, showFields.Contains(searchColumn) ? sidx : "Id", sord.ToUpper() == "ASC" ? "ASC" : "DESC");
-              var results = DataContext.Current.Connection.Query<IDictionary<string, Object>>(query, dbArgs).ToArray();
+              var results = DataContext.Current.Connection.Query(query, dbArgs).Cast<IDictionary<string, Object>>().ToArray();
               if (DataContext.Current.Dialogs.HasVersioning)
                   results = IncludeOlderVersions(results,columns);
               else
@@ -278,7 +278,7 @@ namespace VelriNo.Web.Utils
             string query = string.Format("SELECT {0} FROM Documents as d WHERE d.F_DWVERID = @VerId AND d.IsLatestVersion IS NULL ORDER BY {1}", resultColumns, "F_DWSYSVERSION" + " DESC");
             DynamicParameters dbArgs = new DynamicParameters();
             dbArgs.Add("VerId", verId);
-            return DataContext.Current.Connection.Query<IDictionary<string, Object>>(query, dbArgs).ToArray();
+            return DataContext.Current.Connection.Query(query, dbArgs).Cast<IDictionary<string, Object>>().ToArray();
         }
 
         /// <summary>
@@ -471,14 +471,14 @@ namespace VelriNo.Web.Utils
         internal static object GetSectionHeaders(int docId)
         {
             // Only sections with a stored filename are listed, since only those can be opened.
-            var results = DataContext.Current.Connection.Query<IDictionary<string, Object>>(String.Format(
+            var results = DataContext.Current.Connection.Query(String.Format(
                  "SELECT {0},{1},{2} FROM {3} where {4} = {5} AND {6} IS NOT NULL"
                       , DataContext.SECTION_NUMBER_COLUMN
                       , DataContext.SECTION_ORIGINAL_FILENAME_COLUMN
                       , DataContext.SECTION_FILESIZE_COLUMN
                       , DataContext.SECTION_TABLE_NAME
                       , DataContext.SECTION_DOCID_COLUMN, docId.ToString()
-                      , DataContext.SECTION_DW_FILENAME_COLUMN));
+                      , DataContext.SECTION_DW_FILENAME_COLUMN)).Cast<IDictionary<string, Object>>();
             return results;
         }
 
