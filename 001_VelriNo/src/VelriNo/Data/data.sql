@@ -33,8 +33,7 @@ INSERT INTO Fulltext VALUES (4, 'annual maintenance of the office servers');
 INSERT INTO Fulltext VALUES (5, 'travel expenses for the trade fair');
 INSERT INTO Fulltext VALUES (6, 'coffee machine and printer repair');
 
-INSERT INTO Keywords_Tags VALUES (1, 'furniture');
-INSERT INTO Keywords_Tags VALUES (1, 'office');
+INSERT INTO Keywords_Tags VALUES (1, 'furniture office');
 INSERT INTO Keywords_Tags VALUES (2, 'consulting');
 INSERT INTO Keywords_Tags VALUES (3, 'office');
 INSERT INTO Keywords_Tags VALUES (4, 'it');
