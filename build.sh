@@ -9,15 +9,17 @@ web=001_VelriNo/src/VelriNo/Web
 n=node_modules
 mkdir -p $web/Scripts/i18n $web/Content/bootstrap $web/Content/themes/ralvivik
 cp $n/jquery/jquery.js $web/Scripts/jquery-1.7.2.js
-cp $n/jquery-ui/jquery-ui.js $web/Scripts/jquery-ui-1.8.20.js
+# The npm builds of jQuery UI and jqGrid are wrapped for CommonJS; the browser takes them unwrapped.
+sed '1{/require(/d}' $n/jquery-ui/jquery-ui.js > $web/Scripts/jquery-ui-1.8.20.js
 cp -r $n/jquery-ui/themes/base/jquery-ui.css $n/jquery-ui/themes/base/images $web/Content/themes/ralvivik/
 cp $n/underscore/underscore.js $web/Scripts/underscore.js
 cp $n/numeral/min/numeral.min.js $web/Scripts/numeral.min.js
 cp $n/timepicker/jquery.timepicker.min.js $web/Scripts/jquery.timepicker.min.js
 cp $n/timepicker/jquery.timepicker.css $web/Content/jquery.timepicker.css
 cp $n/bootstrap/dist/css/bootstrap.css $web/Content/bootstrap/bootstrap.css
-cp $n/jqgrid/js/jquery.jqGrid.src.js $web/Scripts/jquery.jqGrid.js
-cp $n/jqgrid/js/i18n/grid.locale-en.js $web/Scripts/i18n/grid.locale-en.js
+for f in jquery.jqGrid.src.js:jquery.jqGrid.js i18n/grid.locale-en.js:i18n/grid.locale-en.js; do
+  perl -0pe 's{//\@add\r?\n(module\.exports = function\(jQuery\) \{|\};)\r?\n//\@add(\r?\n)?}{}g' $n/jqgrid/js/${f%%:*} > $web/Scripts/${f#*:}
+done
 cp $n/jqgrid/css/ui.jqgrid.css $web/Content/ui.jqgrid.css
 node $n/modernizr/bin/modernizr -q -u -f inputtypes -o setClasses -d $web/Scripts/modernizr-2.5.3.js
 dotnet build tests/VelriNo.Tests/VelriNo.Tests.csproj -nologo -v q

@@ -70,7 +70,7 @@ $(function () {
         recordtext: texts.GridRecordText,
         jsonReader: { repeatitems: false, id: 'id', root: 'rows', page: 'page', total: 'total', records: 'records' },
         // Older versions come as level 1 rows after their latest version, hidden until it is opened.
-        rowattr: function (row) {
+        rowattr: function (cells, row) {
             return row.level === '1' ? { 'class': 'older-version', 'data-parent': row.parent } : {};
         },
         serializeGridData: function (data) {
