@@ -145,13 +145,17 @@ namespace VelriNo.Tests
         }
 
         // Mono 6.8 answers Process.Start(file) of a file that is not executable with "Access
-        // denied": its ShellExecuteEx finds xdg-open but returns before running it.
-        [Fact]
-        public void OpeningAStoredSectionFailsOnThisHost()
+        // denied": its ShellExecuteEx finds xdg-open but returns before running it. A PDF goes to
+        // the bundled viewer, whose Windows path arithmetic fails on a Unix path.
+        [Theory]
+        [InlineData(1, "Win32Exception")]
+        [InlineData(2, "ArgumentOutOfRangeException")]
+        public void OpeningAStoredSectionFailsOnThisHost(int section, string exception)
         {
-            var error = Assert.Throws<WebException>(() => site.Get("/Home/OpenDocument?docId=1&sectionNumber=1"));
+            var error = Assert.Throws<WebException>(() => site.Get("/Home/OpenDocument?docId=1&sectionNumber=" + section));
 
             Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+            Assert.Contains(exception, new System.IO.StreamReader(error.Response.GetResponseStream()).ReadToEnd());
         }
     }
 
