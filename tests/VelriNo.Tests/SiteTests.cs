@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using Xunit;
@@ -26,6 +27,28 @@ namespace VelriNo.Tests
         {
             return Rows(query).Cast<Dictionary<string, object>>().Where(r => (string)r["level"] == "0")
                 .Select(r => Convert.ToInt32(r["id"])).ToArray();
+        }
+
+        // The file handles open on the sample archive, in all processes of this machine.
+        private static int ArchiveHandles()
+        {
+            var start = new ProcessStartInfo("bash", "-c \"ls -l /proc/[0-9]*/fd 2>/dev/null | grep -c data.sqlite\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var count = Process.Start(start))
+            {
+                return int.Parse(count.StandardOutput.ReadToEnd());
+            }
+        }
+
+        [Fact]
+        public void EverySearchClosesItsArchiveConnection()
+        {
+            int before = ArchiveHandles();
+            for (int i = 0; i < 10; i++)
+            {
+                Ids("");
+            }
+
+            Assert.Equal(before, ArchiveHandles());
         }
 
         [Fact]

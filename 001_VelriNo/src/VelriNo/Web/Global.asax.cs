@@ -26,5 +26,13 @@ namespace VelriNo.Web
             RegisterRoutes(RouteTable.Routes);
         }
 
+        protected void Application_EndRequest()
+        {
+            // The data context a request made opens its own connection, which closes with the request.
+            var dataContext = Context.Items[Models.DataContext.HTTP_CONTEXT_DATACONTEXT_KEY] as Models.DataContext;
+            if (dataContext != null)
+                dataContext.Connection.Dispose();
+        }
+
     }
 }

@@ -18,7 +18,7 @@ namespace VelriNo.Web.Models
     /// </summary>
     public sealed class DataContext
     {
-        private const string HTTP_CONTEXT_DATACONTEXT_KEY = "DataContext";
+        internal const string HTTP_CONTEXT_DATACONTEXT_KEY = "DataContext";
         private const string DATA_PATH = @"..\Data\";
         private const string DB_FILE = "data.sqlite";
         private const string DLG_FILE = "dialogsdata.xml";
