@@ -113,6 +113,7 @@ namespace VelriNo.Tests
             var result = site.GetJson<Dictionary<string, object>>("/Home/Search?rows=2&page=2&sidx=F_Amount&sord=desc");
 
             Assert.Equal(new[] { 5, 1 }, Ids("rows=2&page=2&sidx=F_Amount&sord=desc"));
+            Assert.Equal(new[] { 5, 1 }, Ids("rows=2&page=2&sidx=Amount&sord=desc"));
             Assert.Equal(3, Convert.ToInt32(result["total"]));
             Assert.Equal(2, Convert.ToInt32(result["page"]));
             Assert.Equal(new[] { 6, 5, 4, 3, 2, 1 }, Ids("sidx=Status&sord=desc"));

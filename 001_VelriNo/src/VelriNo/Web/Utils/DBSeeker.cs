@@ -204,7 +204,7 @@ namespace VelriNo.Web.Utils
           // prefix; otherwise the sort is by Id, and any direction but ASC sorts descending.
           if (searchColumn.StartsWith(FIELD_COLUMN_PREFIX))
             searchColumn = searchColumn.Substring(FIELD_COLUMN_PREFIX.Length);
-              string query = String.Format("SELECT {0} FROM Documents as d {1} {2} {3} ORDER BY {4} {5} LIMIT @Limit OFFSET @Offset", columns, keywordsList, joinFulltextPart, whereClause, showFields.Contains(searchColumn) ? sidx : "Id", sord.ToUpper() == "ASC" ? "ASC" : "DESC");
+              string query = String.Format("SELECT {0} FROM Documents as d {1} {2} {3} ORDER BY {4} {5} LIMIT @Limit OFFSET @Offset", columns, keywordsList, joinFulltextPart, whereClause, showFields.Contains(searchColumn) ? FIELD_COLUMN_PREFIX + searchColumn : "Id", sord.ToUpper() == "ASC" ? "ASC" : "DESC");
               var results = DataContext.Current.Connection.Query(query, dbArgs).Cast<IDictionary<string, Object>>().ToArray();
               if (DataContext.Current.Dialogs.HasVersioning)
                   results = IncludeOlderVersions(results,columns);
