@@ -90,6 +90,7 @@ namespace VelriNo.Tests
         {
             Assert.Equal(new[] { 3, 6 }, Ids("fulltext_search=printer"));
             Assert.Equal(new[] { 3 }, Ids("fulltext_search=1003"));
+            Assert.Equal(new[] { 5 }, Ids("fulltext_search=1005"));
             Assert.Equal(new[] { 1 }, Ids("fulltext_search=furniture"));
             Assert.Equal(new[] { 3 }, Ids("fulltext_search=office&F_Company=Gamma+Ltd"));
             Assert.Equal(new[] { 4 }, Ids("fulltext_search=Acme+Serv*"));

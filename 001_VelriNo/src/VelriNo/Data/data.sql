@@ -26,11 +26,11 @@ INSERT INTO Sections VALUES (1, 1, 'invoice.txt', 'Invoice 1001.txt', 55);
 INSERT INTO Sections VALUES (1, 2, 'scan.pdf', 'Scan 1001.pdf', 594);
 INSERT INTO Sections VALUES (1, 3, NULL, 'Lost page.tif', 0);
 
+-- Document 5 has no text of its own.
 INSERT INTO Fulltext VALUES (1, 'invoice for office chairs and desks');
 INSERT INTO Fulltext VALUES (2, 'consulting services for the migration project');
 INSERT INTO Fulltext VALUES (3, 'printer paper and toner');
 INSERT INTO Fulltext VALUES (4, 'annual maintenance of the office servers');
-INSERT INTO Fulltext VALUES (5, 'travel expenses for the trade fair');
 INSERT INTO Fulltext VALUES (6, 'coffee machine and printer repair');
 
 INSERT INTO Keywords_Tags VALUES (1, 'furniture office');

@@ -101,7 +101,7 @@ namespace VelriNo.Web.Utils
           if (fullText != null && fullText.Length > 0 && !String.IsNullOrEmpty(fullText[0]))
           {
             var value = fullText[0];
-            joinFulltextPart = "join Fulltext as f on d.Id = f.DocumentId";
+            joinFulltextPart = "left join Fulltext as f on d.Id = f.DocumentId";
             CreateWhereClauseIfNull(ref whereClause);
             // Full text is matched against the Fulltext table, and the same text is then tried
             // against every search field, all joined with OR inside one bracket.
