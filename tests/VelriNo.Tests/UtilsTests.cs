@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
+using System.IO;
 using Dapper;
 using VelriNo.Web.Models;
 using VelriNo.Web.Utils;
@@ -31,6 +32,25 @@ namespace VelriNo.Tests
             Assert.Equal("n/a", textRow["F_Amount"]);
             Assert.Equal("8", countRow["F_Count"]);
             Assert.Throws<KeyNotFoundException>(() => converter.Convert(new Dictionary<string, object>()));
+        }
+    }
+
+    public class DocumentViewerTests
+    {
+        [Fact]
+        public void TheBundledPdfViewerIsFoundBesideAnApplicationFolderWithASpaceInItsName()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Path.Combine(root, "PDFViewer"));
+            File.Copy("/bin/true", Path.Combine(root, "PDFViewer", "SumatraPDF.exe"));
+            try
+            {
+                Assert.Null(Record.Exception(() => DocumentViewer.StartEmbededPDFViewer(Path.Combine(root, "scan.pdf"), Path.Combine(root, "My App"))));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
         }
     }
 

@@ -71,9 +71,9 @@ namespace VelriNo.Web.Utils
       var uri = new Uri(appPath);
       if (uri.Segments.Length > 0) 
       {
-        // Strips the last URI segment from appPath to get its parent folder, with forward slashes
-        // turned into backslashes so the match works on a Windows path.
-        var ind = appPath.LastIndexOf(uri.Segments[uri.Segments.Length - 1].Replace("/", "\\"));
+        // Strips the last URI segment, unescaped, from appPath to get its parent folder, with
+        // forward slashes turned into backslashes so the match works on a Windows path.
+        var ind = appPath.LastIndexOf(Uri.UnescapeDataString(uri.Segments[uri.Segments.Length - 1]).Replace("/", "\\"));
 
         string exePath = appPath.Substring(0, ind) + "PDFViewer";
         // The viewer folder is looked for beside the application first, then under Bin.
