@@ -336,9 +336,9 @@ namespace ASP
 
                     
             @__w.Write("                    \r\n                    <a id=\"forum\" href=\"");
-            // The setting is appended to the fixed prefix "dwforum". If the chosen setting is
-            // absent, the null concatenates as empty and the href becomes just "dwforum".
-            @__w.Write("dwforum" + forumLink);
+            // The href is the chosen setting. If it is absent, the null writes nothing and the href
+            // is empty.
+            @__w.Write(forumLink);
             @__w.Write("\" title=\"");
             // The same localized text serves as both tooltip and image alt text.
             @__w.Write(VelriNo.Web.Resources.ForumToolTipText);

@@ -207,6 +207,8 @@ namespace VelriNo.Tests
             Assert.Contains("name=\"time_from_F_Received\"", page);
             Assert.Contains("<textarea rows=\"3\" name=\"Tags\">", page);
             Assert.Contains("name=\"fulltext_search\"", page);
+            // Web.config sets no forum link.
+            Assert.Contains("<a id=\"forum\" href=\"\" title=", page);
             Assert.Contains("\"name\":\"F_Amount\",\"index\":\"F_Amount\",\"label\":\"Amount\"", page);
             Assert.Contains("\"name\":\"Status\",\"index\":\"Status\",\"label\":\"Status\"", page);
             Assert.Contains("\"name\":\"HasWorkflowHistory\",\"index\":\"HasWorkflowHistory\",\"label\":\" \",\"width\":\"60\",\"formatter\":\"wfImage\"", page);
