@@ -120,9 +120,9 @@ namespace VelriNo.Web.Utils
                 if (!DateTime.TryParse(value, DataContext.Current.DateFormatProvider, DateTimeStyles.None, out dateValue))
                   continue;
                 if (fd.Type == DATE_TIME_FIELD_TYPE) {
-                  // Date-time values are stored in UTC, so the local offset of the server is
-                  // subtracted.
-                  dateValue=dateValue.Subtract(DateTimeOffset.Now.Offset);
+                  // Date-time values are stored in UTC, so the server's local offset at that date
+                  // is subtracted.
+                  dateValue=dateValue.Subtract(TimeZoneInfo.Local.GetUtcOffset(dateValue));
                   parameterName = FULL_DATE_TIME_PARAM_NAME;
                 } else
                   parameterName = FULL_DATE_PARAM_NAME;
@@ -363,7 +363,7 @@ namespace VelriNo.Web.Utils
           var times = requestParams.GetValues("time_" + valueName);
           if (times != null && times.Length > 0)
             dateValue=AddTime(dateValue, times[0]);
-          dateValue=dateValue.Subtract(DateTimeOffset.Now.Offset);
+          dateValue=dateValue.Subtract(TimeZoneInfo.Local.GetUtcOffset(dateValue));
           value = dateValue;
         }
         else if (field.Type == NUMERIC_FIELD_TYPE)
