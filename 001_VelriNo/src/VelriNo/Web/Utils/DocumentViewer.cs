@@ -92,9 +92,9 @@ namespace VelriNo.Web.Utils
 
     public static bool HasInstalledWindowsReader()
     {
-      RegistryKey rk = Registry.ClassesRoot.OpenSubKey(".pdf");
+      using RegistryKey rk = Registry.ClassesRoot.OpenSubKey(".pdf");
       if (rk == null) return false;
-      RegistryKey openWithProgids = rk.OpenSubKey("OpenWithProgids");
+      using RegistryKey openWithProgids = rk.OpenSubKey("OpenWithProgids");
       if (openWithProgids == null) return false;
       // True only when exactly one program is registered for .pdf and it is this specific one.
       if (openWithProgids.ValueCount != 1) return false;
@@ -104,9 +104,9 @@ namespace VelriNo.Web.Utils
 
     public static bool HasInstalledPDFViewer()
     {
-      RegistryKey rk = Registry.ClassesRoot.OpenSubKey(".pdf");
+      using RegistryKey rk = Registry.ClassesRoot.OpenSubKey(".pdf");
       if (rk == null) return false;
-      RegistryKey openWithProgids = rk.OpenSubKey("OpenWithProgids");
+      using RegistryKey openWithProgids = rk.OpenSubKey("OpenWithProgids");
       if (openWithProgids == null) return false;
       if (openWithProgids.ValueCount > 0) return true;
       return false;
