@@ -5,7 +5,7 @@ set -eu
 cd "$(dirname "$0")"
 # The page's scripts and styles, from the npm registry, under the names Links and the views use.
 npm install --no-audit --no-fund --loglevel=error
-web=001_VelriNo/src/VelriNo/Web
+web=src/VelriNo/Web
 n=node_modules
 mkdir -p $web/Scripts/i18n $web/Content/bootstrap $web/Content/themes/ralvivik
 cp $n/jquery/jquery.js $web/Scripts/jquery-1.7.2.js
@@ -24,7 +24,7 @@ cp $n/jqgrid/css/ui.jqgrid.css $web/Content/ui.jqgrid.css
 node $n/modernizr/bin/modernizr -q -u -f inputtypes -o setClasses -d $web/Scripts/modernizr-2.5.3.js
 dotnet build tests/VelriNo.Tests/VelriNo.Tests.csproj -nologo -v q
 out=tests/VelriNo.Tests/bin/Debug/net48
-export LD_LIBRARY_PATH="$PWD/001_VelriNo/src/VelriNo/Web/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+export LD_LIBRARY_PATH="$PWD/src/VelriNo/Web/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 status=0
 mono "$(cat "$out/runner.path")" "$out/VelriNo.Tests.dll" -noappdomain -noshadow -xml "$out/results.xml" "$@" || status=$?
 sed -n 's/.*<assembly [^>]*passed="\([0-9]*\)" failed="\([0-9]*\)".*/\1 passed, \2 failed/p' "$out/results.xml"

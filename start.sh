@@ -3,7 +3,7 @@
 # FastCGI server hosts the web root, nginx serves it. Both stop when this script is stopped.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
-web=$here/001_VelriNo/src/VelriNo/Web
+web=$here/src/VelriNo/Web
 port=${1:-${VELRINO_PORT:-8080}}
 run=$(mktemp -d)
 cat > "$run/nginx.conf" <<CONF
