@@ -168,7 +168,7 @@ namespace VelriNo.Web.Utils
               {
                 // Keyword fields are matched through their own keyword table with the same
                 // full-text value, and skip the column comparison below.
-                whereClause += " OR d.Id in (select DocumentId from Keywords_"+ fd.Name + " where Content Match @FullTextMatch)";
+                whereClause += " OR d.Id in (select DocumentId from " + KEYWORDS_TABLE_PREFIX + fd.Name + " where Content Match @FullTextMatch)";
                 continue;
               }
               else
@@ -187,7 +187,7 @@ namespace VelriNo.Web.Utils
                 searchType = " LIKE @";
               else
                 searchType = " = @";
-              whereClause += " OR F_" + fd.Name + searchType + parameterName;
+              whereClause += " OR " + FIELD_COLUMN_PREFIX + fd.Name + searchType + parameterName;
             }
             // Closes the bracket opened before the full-text subquery.
             whereClause += ")";
@@ -484,29 +484,29 @@ namespace VelriNo.Web.Utils
 
         public static IEnumerable<Workflow> GetWorkflowHistoryNames(int docId) {
             return DataContext.Current.Connection.Query<Workflow>(String.Format(
-                     "SELECT * FROM {0} WHERE {1} = @docId ORDER BY {2} COLLATE NOCASE ASC", "Workflows", DataContext.DOCID_COLUMN_NAME, "WfName"), new { docId = docId });
+                     "SELECT * FROM {0} WHERE {1} = @docId ORDER BY {2} COLLATE NOCASE ASC", DataContext.WORKFLOW_TABLE_NAME, DataContext.DOCID_COLUMN_NAME, DataContext.WF_NAME_COLUMN_NAME), new { docId = docId });
         }
 
         /// <summary>
         /// Loads each workflow with its task histories in date order, numbering the steps from 1.
-        /// Type 2 histories carry a reassignment decision; all others can carry a task decision
+        /// ReAssign histories carry a reassignment decision; all others can carry a task decision
         /// with its fields.
         /// </summary>
         public static WorkflowHistoryModel GetWorkflowHistory(int docId) {
             WorkflowHistoryModel model = new WorkflowHistoryModel();
             IEnumerable<Workflow> workflows = DataContext.Current.Connection.Query<Workflow>(String.Format(
-                     "SELECT * FROM {0} WHERE {1} = @docId ORDER BY {2} COLLATE NOCASE ASC", "Workflows", DataContext.DOCID_COLUMN_NAME, "WfName"), new { docId = docId });
+                     "SELECT * FROM {0} WHERE {1} = @docId ORDER BY {2} COLLATE NOCASE ASC", DataContext.WORKFLOW_TABLE_NAME, DataContext.DOCID_COLUMN_NAME, DataContext.WF_NAME_COLUMN_NAME), new { docId = docId });
             foreach (Workflow wf in workflows) {
                 wf.Stringify();
                 IEnumerable<TaskHistory> histories = DataContext.Current.Connection.Query<TaskHistory>(String.Format(
-                     "SELECT * FROM {0} where {1} = @wfId ORDER BY {2}", "TaskHistories", DataContext.WORKFLOW_ID_COLUMN_NAME, DataContext.TRANSACTION_DATE_COLUMN_NAME), new { wfId = wf.Id });
+                     "SELECT * FROM {0} where {1} = @wfId ORDER BY {2}", DataContext.WORKFLOW_HISTORY_TABLE_NAME, DataContext.WORKFLOW_ID_COLUMN_NAME, DataContext.TRANSACTION_DATE_COLUMN_NAME), new { wfId = wf.Id });
                 int step = 1;
                 foreach (TaskHistory history in histories) {
                     history.Stringify(step);
                     step++;
-                    if (history.TaskHistoryType == 2) {
+                    if (history.TaskHistoryType == (long)TaskOperationType.ReAssign) {
                         ReasignDecision decision = DataContext.Current.Connection.Query<ReasignDecision>(String.Format(
-                        "SELECT * FROM {0} where {1} = @taskId", "WorkflowReasign", DataContext.TASK_ID_COLUMN_NAME), new { taskId = history.Id }).FirstOrDefault();
+                        "SELECT * FROM {0} where {1} = @taskId", DataContext.WORKFLOW_REASIGN_TABLE_NAME, DataContext.TASK_ID_COLUMN_NAME), new { taskId = history.Id }).FirstOrDefault();
                         if (decision != null) {
                             decision.Stringify();
                             history.ReasignDecision = decision;
@@ -514,10 +514,10 @@ namespace VelriNo.Web.Utils
                     }
                     else {
                         TaskDecision decision = DataContext.Current.Connection.Query<TaskDecision>(String.Format(
-                        "SELECT * FROM {0} where {1} = @taskId", "WorkflowDecisions", DataContext.TASK_ID_COLUMN_NAME), new { taskId = history.Id }).FirstOrDefault();
+                        "SELECT * FROM {0} where {1} = @taskId", DataContext.WORKFLOW_DECISIONS_TABLE_NAME, DataContext.TASK_ID_COLUMN_NAME), new { taskId = history.Id }).FirstOrDefault();
                         if (decision != null) {
                             IEnumerable<TaskDecisionField> fields = DataContext.Current.Connection.Query<TaskDecisionField>(String.Format(
-                            "SELECT * FROM {0} where {1} = @taskId", "DecisionFields", DataContext.TASK_ID_COLUMN_NAME), new { taskId = history.Id });
+                            "SELECT * FROM {0} where {1} = @taskId", DataContext.WORKFLOW_DECISION_FIELDS_TABLE_NAME, DataContext.TASK_ID_COLUMN_NAME), new { taskId = history.Id });
                             foreach (TaskDecisionField fld in fields) {
                                 fld.Stringify();
                             }
