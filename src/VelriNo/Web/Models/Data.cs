@@ -79,12 +79,12 @@ namespace VelriNo.Web.Models
 
             DataPath = Path.GetFullPath(httpContext.Server.MapPath("~") + DATA_PATH);
 
-            string connectString = Path.GetFullPath(httpContext.Server.MapPath("~") + DATA_PATH + DB_FILE);
-            string connectionString = string.Format("Data Source={0}", connectString);
+            string dbFilePath = Path.GetFullPath(httpContext.Server.MapPath("~") + DATA_PATH + DB_FILE);
+            string connectionString = string.Format("Data Source={0}", dbFilePath);
             Connection = new SQLiteConnection(connectionString).OpenAndReturn();
 
-            string xmlstring = Path.GetFullPath(httpContext.Server.MapPath("~") + DATA_PATH + DLG_FILE);
-            Dialogs = CreateDialogsData(xmlstring);
+            string dialogsFilePath = Path.GetFullPath(httpContext.Server.MapPath("~") + DATA_PATH + DLG_FILE);
+            Dialogs = CreateDialogsData(dialogsFilePath);
             DataConverters = CreateDataConverters(Dialogs.ResultList.Fields);
 
             if (Dialogs.HasVersioning)
@@ -93,19 +93,16 @@ namespace VelriNo.Web.Models
                     $"SELECT COUNT(distinct d.{ID_COLUMN_NAME}) FROM {DataContext.TBLNAME_DOCUMENTS} AS d " 
                     + $"WHERE {IS_LATEST_VERSION_COLUMN_NAME} IS NULL";
 
-                long arrRes = Connection.Query<long>(strVersionHistoryQuery).First();
-
-                HasDocumentsWithVersionHistory = (arrRes > 0);
+                HasDocumentsWithVersionHistory = Connection.Query<long>(strVersionHistoryQuery).First() > 0;
             }
 
             string strWorkflowHistoryQuery = string.Format ("SELECT COUNT(*) FROM {0}", WORKFLOW_TABLE_NAME);
-            HasDocumentsWithWorkflowHistory = (Connection.Query<long>(strWorkflowHistoryQuery).First()) > 0;
+            HasDocumentsWithWorkflowHistory = Connection.Query<long>(strWorkflowHistoryQuery).First() > 0;
 
             SearchListFields = new HashSet<string>(Dialogs.SearchList.Fields.Select(f => f.Name));
             SearchListFields.Add(VERSION_ID_COLUMN_NAME);
 
-            CultureInfo usCultureInfo = new CultureInfo("en-us");
-            DateFormatProvider = usCultureInfo.DateTimeFormat;
+            DateFormatProvider = new CultureInfo("en-us").DateTimeFormat;
 
         }
 

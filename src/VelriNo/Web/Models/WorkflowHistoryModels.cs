@@ -67,8 +67,7 @@ namespace VelriNo.Web.Models
         {
             if (value is byte[])
             {
-                byte[] val = value as byte[];
-                return new Guid(val);
+                return new Guid((byte[])value);
             }
             return Guid.Empty;
         }
@@ -175,15 +174,15 @@ namespace VelriNo.Web.Models
                     + WorkflowHistoryModel.ToTimeString(Date);
             // The stored long is cut to a byte. Values outside the enum, and Inquiry, Refresh or
             // NotSet, map to an empty string.
-            TaskOperationType tot = (TaskOperationType)(byte)TaskHistoryType;
-            TaskActivityType tat = (TaskActivityType)(int)ActivityType;
-            Type = ToString(tat);
+            TaskOperationType operationType = (TaskOperationType)TaskHistoryType;
+            TaskActivityType activityType = (TaskActivityType)ActivityType;
+            Type = ToString(activityType);
             // Only general tasks with no description get the operation name. A description that is
             // already set is never overwritten.
-            if (tat == TaskActivityType.GeneralTask 
+            if (activityType == TaskActivityType.GeneralTask 
                 && string.IsNullOrEmpty(Description))
             {
-                Description = ToString(tot);
+                Description = ToString(operationType);
             }
         }
 
@@ -281,7 +280,7 @@ namespace VelriNo.Web.Models
         /// </summary>
         internal void Stringify()
         {
-            DataType = (DataTypeEnum)(int)Type;
+            DataType = (DataTypeEnum)Type;
             // Reset first, so a null or unparsable Integer, Decimal, Date or DateTime value shows
             // as empty rather than as the raw text.
             DisplayValue = string.Empty;
@@ -340,7 +339,7 @@ namespace VelriNo.Web.Models
                 default:
                     // Text, User, Role, Keyword, Password and any unknown type show the stored
                     // text as is.
-                    DisplayValue = Value == null ? string.Empty : Value.ToString();
+                    DisplayValue = Value ?? string.Empty;
                     break;
             }
         }

@@ -46,7 +46,7 @@ namespace VelriNo.Web.Utils
       /// </summary>
       public object BuildSearchResult(uint page = 1, uint rows = 20, string sidx = "Id", string sord = "ASC")
       {
-          HashSet<string> showFields = DataContext.Current.SearchListFields;
+          HashSet<string> searchListFields = DataContext.Current.SearchListFields;
 
           DynamicParameters dbArgs = new DynamicParameters();
           dbArgs.Add("Limit", rows);
@@ -61,7 +61,7 @@ namespace VelriNo.Web.Utils
           {
             // Fields listed as search-list fields are stored with the F_ prefix; other result
             // columns are selected by their bare name.
-            string prefix = showFields.Contains(fd.Name) ? FIELD_COLUMN_PREFIX : string.Empty;
+            string prefix = searchListFields.Contains(fd.Name) ? FIELD_COLUMN_PREFIX : string.Empty;
             columns += ",d.'" + prefix + fd.Name + "'";
           }
           foreach (FieldData fd in DataContext.Current.Dialogs.SearchList.Fields)
@@ -199,12 +199,12 @@ namespace VelriNo.Web.Utils
             keywordsList += keywordClause;
           }
 
-          string searchColumn = sidx;
+          string sortColumn = sidx;
           // The sort column is only used when it is a search-list field, with or without its F_
           // prefix; otherwise the sort is by Id, and any direction but ASC sorts descending.
-          if (searchColumn.StartsWith(FIELD_COLUMN_PREFIX))
-            searchColumn = searchColumn.Substring(FIELD_COLUMN_PREFIX.Length);
-              string query = String.Format("SELECT {0} FROM Documents as d {1} {2} {3} ORDER BY {4} {5} LIMIT @Limit OFFSET @Offset", columns, keywordsList, joinFulltextPart, whereClause, showFields.Contains(searchColumn) ? FIELD_COLUMN_PREFIX + searchColumn : "Id", sord.ToUpper() == "ASC" ? "ASC" : "DESC");
+          if (sortColumn.StartsWith(FIELD_COLUMN_PREFIX))
+            sortColumn = sortColumn.Substring(FIELD_COLUMN_PREFIX.Length);
+              string query = String.Format("SELECT {0} FROM Documents as d {1} {2} {3} ORDER BY {4} {5} LIMIT @Limit OFFSET @Offset", columns, keywordsList, joinFulltextPart, whereClause, searchListFields.Contains(sortColumn) ? FIELD_COLUMN_PREFIX + sortColumn : "Id", sord.ToUpper() == "ASC" ? "ASC" : "DESC");
               var results = DataContext.Current.Connection.Query(query, dbArgs).Cast<IDictionary<string, Object>>().ToArray();
               if (DataContext.Current.Dialogs.HasVersioning)
                   results = IncludeOlderVersions(results,columns);
@@ -251,12 +251,12 @@ namespace VelriNo.Web.Utils
                 // Only rows that have the F_DWVERID column can have older versions; other rows are
                 // leaves.
                 if (d.ContainsKey("F_DWVERID")) {
-                    var old_versions = GetOlderVersions(d["F_DWVERID"],resultColumns);
-                    if (old_versions.Length > 0)
+                    var olderVersions = GetOlderVersions(d["F_DWVERID"],resultColumns);
+                    if (olderVersions.Length > 0)
                         d["isLeaf"] = "false";
                     else
                         d["isLeaf"] = "true";
-                    foreach (var ov in old_versions) {
+                    foreach (var ov in olderVersions) {
                         ov["id"] = ov["Id"];
                         ov["level"] = "1";
                         ov["parent"] = d["id"].ToString();
@@ -471,7 +471,7 @@ namespace VelriNo.Web.Utils
         internal static object GetSectionHeaders(int docId)
         {
             // Only sections with a stored filename are listed, since only those can be opened.
-            var results = DataContext.Current.Connection.Query(String.Format(
+            return DataContext.Current.Connection.Query(String.Format(
                  "SELECT {0},{1},{2} FROM {3} where {4} = {5} AND {6} IS NOT NULL"
                       , DataContext.SECTION_NUMBER_COLUMN
                       , DataContext.SECTION_ORIGINAL_FILENAME_COLUMN
@@ -479,7 +479,6 @@ namespace VelriNo.Web.Utils
                       , DataContext.SECTION_TABLE_NAME
                       , DataContext.SECTION_DOCID_COLUMN, docId.ToString()
                       , DataContext.SECTION_DW_FILENAME_COLUMN)).Cast<IDictionary<string, Object>>();
-            return results;
         }
 
         public static IEnumerable<Workflow> GetWorkflowHistoryNames(int docId) {
