@@ -129,10 +129,10 @@ namespace ASP
                     name = f.GetDBName(),
                     index = f.GetDBName(),
                     label = f.GetJQGridLabel(),
-                    width = f.GetJQGirdWidth(),
+                    width = f.GetJQGridWidth(),
                     formatter = f.GetJQGridColumnFormatter(),
                     formatoptions = f.GetJQGridColumnFormatOptions(),
-                    align = f.GetGirdAlign(),
+                    align = f.GetGridAlign(),
                     hidden = !f.Visible
                 }),
                 urls = new

@@ -45,7 +45,7 @@ namespace VelriNo.Tests
             File.Copy("/bin/true", Path.Combine(root, "PDFViewer", "SumatraPDF.exe"));
             try
             {
-                Assert.Null(Record.Exception(() => DocumentViewer.StartEmbededPDFViewer(Path.Combine(root, "scan.pdf"), Path.Combine(root, "My App"))));
+                Assert.Null(Record.Exception(() => DocumentViewer.StartEmbeddedPDFViewer(Path.Combine(root, "scan.pdf"), Path.Combine(root, "My App"))));
             }
             finally
             {

@@ -220,7 +220,7 @@ namespace VelriNo.Web.Models
             return Name;
         }
 
-        public string GetJQGirdWidth()
+        public string GetJQGridWidth()
         {
             if (Type == HAS_WF_COLUMN_TYPE)
             {
@@ -266,7 +266,7 @@ namespace VelriNo.Web.Models
             return new { format = "" };
         }
 
-        public string GetGirdAlign()
+        public string GetGridAlign()
         {
             switch (Type)
             {

@@ -32,7 +32,7 @@ namespace VelriNo.Web.Utils
 
       // The file lives under a folder path derived from the document id, then the section
       // filename.
-      string fullPath = Path.Combine(Models.DataContext.Current.DataPath, ParseDocumentID(docId));
+      string fullPath = Path.Combine(Models.DataContext.Current.DataPath, GetDocumentFolder(docId));
       fullPath = Path.Combine(fullPath, filename);
       var ext = Path.GetExtension(fullPath);
       if (!String.IsNullOrEmpty(ext) && ext.ToLower() == ".pdf")
@@ -41,12 +41,12 @@ namespace VelriNo.Web.Utils
         // when no handler is registered at all, the bundled viewer is used instead of the shell.
         if (HasInstalledWindowsReader())
         {
-          StartEmbededPDFViewer(fullPath, appPath);
+          StartEmbeddedPDFViewer(fullPath, appPath);
           return;
         }
         else if (!HasInstalledPDFViewer())
         {
-          StartEmbededPDFViewer(fullPath, appPath);
+          StartEmbeddedPDFViewer(fullPath, appPath);
           return;
         }
       }
@@ -54,7 +54,7 @@ namespace VelriNo.Web.Utils
       System.Diagnostics.Process.Start(fullPath);
     }
 
-    public static void StartEmbededPDFViewer(string fullPath, string appPath)
+    public static void StartEmbeddedPDFViewer(string fullPath, string appPath)
     {
       // The viewer's language follows the UI culture, falling back to "en" when this assembly has
       // no satellite resources for it; Chinese and Greek map to the viewer's own codes "cn" and
@@ -138,7 +138,7 @@ namespace VelriNo.Web.Utils
       return found;
     }
 
-    private static string ParseDocumentID(int documentID)
+    private static string GetDocumentFolder(int documentID)
     {
       // Splits the id into folders by its top three bytes, each padded to three digits, then the
       // id padded to ten digits. Example: 16909060 (0x01020304) gives 001\002\003\0016909060.
